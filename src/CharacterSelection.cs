@@ -229,7 +229,7 @@ public class CharacterSelection : MonoBehaviour {
 
 		Debug.Log ("currentCoinx " + hCoin);
 
-		string hPurchaseName = "Character" + currentIndex;
+		string hPurchaseName = "Character" + index;
 
 		// Coins are only spent when the balance covers the price, so the total never goes
 		// negative. For example, 12000 coins minus a price of 10000 leaves 2000.

@@ -22,5 +22,6 @@ public class CharaterConfirm : MonoBehaviour {
 
 	public void SelectCharacterToPlay()
 	{
+		characterSelectionObject.SelectCharacter (characterIndex);
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () { return "(" + x + ", " + y + ")"; }
 	}
 	public struct Vector3 {
 		public float x, y, z;
