@@ -82,12 +82,13 @@ public class Example {
 	// One frame: the click as a button's OnClick sends it (or the Escape key), Update, then 0.1 s passes.
 	public void Click (string line) {
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		var method = words.Length > 1 && targets.TryGetValue (words[0], out var target)
+		MonoBehaviour target = null;
+		var method = words.Length > 1 && targets.TryGetValue (words[0], out target)
 			? target.GetType ().GetMethod (words[1], words.Length > 2 ? new[] { typeof (int) } : Type.EmptyTypes) : null;
 		if (line == "Escape")
 			Host.PressKey (KeyCode.Escape);
 		else if (method != null)
-			method.Invoke (targets[words[0]], words.Length > 2 ? new object[] { int.Parse (words[2]) } : null);
+			method.Invoke (target, words.Length > 2 ? new object[] { int.Parse (words[2]) } : null);
 		else
 			Console.WriteLine ("unknown click: " + line);
 		Host.Frame (0.1f);
