@@ -113,7 +113,7 @@ public class CharacterSelection : MonoBehaviour {
 	{
 		Debug.Log ("NextCharacter");
 
-		if (currentIndex < 3) {
+		if (currentIndex < 4) {
 			foreach(Button hButton in characterChangeButtons)
 			{
 				hButton.interactable = false;
@@ -185,7 +185,7 @@ public class CharacterSelection : MonoBehaviour {
 		// At either end, the button that points past that end stays disabled.
 		if (currentIndex == 0) {
 			characterChangeButtons [0].interactable = false;
-		} else if (currentIndex == 3) {
+		} else if (currentIndex == 4) {
 			characterChangeButtons [1].interactable = false;
 		}
 	}

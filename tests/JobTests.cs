@@ -60,11 +60,11 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void The_arrows_stop_at_dancers_0_and_3 () {
+	public void The_arrows_stop_at_dancers_0_and_4 () {
 		var example = Open ();
 		Assert.Contains ("x=0 prev=off next=on", Show (example, "Selection PreviousCharacter"));
-		var next = Enumerable.Repeat ("Selection NextCharacter", 4).ToArray ();
-		Assert.Contains ("x=-1800 prev=on next=off dancer3=price:20000", Show (example, next));
+		var next = Enumerable.Repeat ("Selection NextCharacter", 5).ToArray ();
+		Assert.Contains ("x=-2400 prev=on next=off dancer4=price:30000", Show (example, next));
 	}
 
 	[Fact]
