@@ -75,7 +75,7 @@ public class CharacterSelection : MonoBehaviour {
 		tempIndex = 0;
 		// This assumes CharacterNameText has at least five entries.
 		while (tempIndex < 5) {
-			CharacterNameText [tempIndex].text = string.Empty + CharacterName [tempIndex];
+			CharacterNameText [tempIndex].text = CharacterName [tempIndex];
 			tempIndex++;
 		}
 		// Moves the strip back to x = 0, which shows dancer 0, and keeps its current y.
@@ -107,7 +107,7 @@ public class CharacterSelection : MonoBehaviour {
 	}
 	public void UpdateTotalCoin()
 	{
-		TotalCoinText.text =string.Empty+ PlayerPrefs.GetInt ("TotalCoins").ToString ();
+		TotalCoinText.text = PlayerPrefs.GetInt ("TotalCoins").ToString ();
 	}
 	public void NextCharacter()
 	{
@@ -194,13 +194,12 @@ public class CharacterSelection : MonoBehaviour {
 		// The stored flag mirrors isInfoOpened so that other scripts can read it.
 		PlayerPrefs.SetInt ("isCharacterInfoOpened", 1);
 		isInfoOpened = true;
-		int hIndex=0;	
 		Debug.Log ("OpenInfoBG index "+index);
 		// Hides the dancer behind the panel. CloseInfoBG shows every dancer again and restarts
 		// Idle.
 		CharacterAnimation [index].gameObject.SetActive (false);
 		InfoBG.SetActive (true);
-		for (hIndex = 0; hIndex < 5; hIndex ++) {
+		for (int hIndex = 0; hIndex < 5; hIndex ++) {
 			if(hIndex == index)
 				InfoText[hIndex].SetActive(true);
 			else
